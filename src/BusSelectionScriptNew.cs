@@ -58,6 +58,11 @@ public class BusSelectionScriptNew : MonoBehaviour {
 
     public void unlockAllButtonClicked()
     {
+        if (InAppStore.BuyItem("unlockall"))
+        {
+            PlayerPrefs.SetInt("InAppDone", 1);
+            UnLockEveryThing();
+        }
     }
 
     public void UnLockEveryThing()
@@ -145,8 +150,6 @@ public class BusSelectionScriptNew : MonoBehaviour {
 			Cars[2].SetActive(true);
 		}
         print(currentBus);
-        // Reads currentBus before the decrement, so this is the animator of the bus being left.
-        animator[currentBus - 1].SetTrigger(introAnims[Random.Range(0, introAnims.Length)]);
         if (currentBus == 1) 
 		{
 			currentBus = 4;
@@ -155,6 +158,8 @@ public class BusSelectionScriptNew : MonoBehaviour {
 		{
 			currentBus--;
 		}
+        // Reads currentBus after the decrement, so this is the animator of the bus shown.
+        animator[currentBus - 1].SetTrigger(introAnims[Random.Range(0, introAnims.Length)]);
 		BusStatus (currentBus);
         
 	}
