@@ -8,11 +8,6 @@ public class BusSelectionTests : SceneTest
 {
     static readonly string[] Intros = { "Intro1", "Intro2" };
 
-    static bool Shown(string name)
-    {
-        return Find(name).activeInHierarchy;
-    }
-
     static bool Animated(string bus)
     {
         return Intros.Any(Get<Animator>(bus).GetBool);

@@ -21,6 +21,8 @@ public abstract class SceneTest
         Advertisement.isReady = true;
         Advertisement.result = ShowResult.Finished;
         InAppStore.paid = false;
+        GameplayScript.isTimeStop = false;
+        PlayerScript.isPlayerDead = false;
         Program.RegisterScenes();
     }
 
@@ -39,6 +41,11 @@ public abstract class SceneTest
     protected static GameObject Find(string name)
     {
         return Host.objects.First(g => g.name == name);
+    }
+
+    protected static bool Shown(string name)
+    {
+        return Find(name).activeInHierarchy;
     }
 
     protected static T Get<T>(string name)
