@@ -67,7 +67,7 @@ public static class Program
     // A button press or a script's call: the public method of the first active script that takes these words.
     static void Call(string method, string[] words)
     {
-        foreach (MonoBehaviour script in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()))
+        foreach (MonoBehaviour script in Host.Active().SelectMany(g => g.GetComponents<MonoBehaviour>()))
         {
             foreach (MethodInfo m in script.GetType().GetMethods().Where(m => m.Name == method && m.GetParameters().Length == Math.Min(words.Length, 1)))
             {
@@ -84,7 +84,7 @@ public static class Program
 
     static void Show()
     {
-        foreach (GameObject g in Host.objects.Where(g => g.activeInHierarchy))
+        foreach (GameObject g in Host.Active())
         {
             Text text = g.GetComponent<Text>();
             string[] off = g.GetComponents<Behaviour>().Where(b => !b.enabled).Select(b => b.GetType().Name).ToArray();

@@ -334,7 +334,8 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        internal static IEnumerable<GameObject> Active()
+        // The objects active in the hierarchy of the loaded scene: all that Find and the host see.
+        public static IEnumerable<GameObject> Active()
         {
             return objects.Where(g => g.activeInHierarchy).ToList();
         }
