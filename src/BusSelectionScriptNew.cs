@@ -84,8 +84,10 @@ public class BusSelectionScriptNew : MonoBehaviour {
 
     void Update ()
     {       
-        // Arrows are hidden at the ends, but the click handlers still wrap 1 to 4 and 4 to 1.
-        if (currentBus == 1)
+        // Arrows are hidden at the ends and while a dialog is open, but the click handlers still
+        // wrap 1 to 4 and 4 to 1.
+        bool dialogOpen = BuyDialog.activeSelf || NotEnoughCashDialog.activeSelf;
+        if (currentBus == 1 || dialogOpen)
         {
             leftButton.SetActive(false);
         }
@@ -94,7 +96,7 @@ public class BusSelectionScriptNew : MonoBehaviour {
             leftButton.SetActive(true);
         }
 
-        if (currentBus == 4)
+        if (currentBus == 4 || dialogOpen)
         {
             rightButton.SetActive(false);
         }

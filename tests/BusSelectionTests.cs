@@ -52,11 +52,11 @@ public class BusSelectionTests : SceneTest
         PlayerPrefs.SetInt("UserCash", 1500);
         Run("load BusSelection", "RightButtonClicked", "SelectButtonClicked");
         Assert.True(Shown("BuyDialog"));
-        Assert.False(Shown("locked") || Shown("Buy"));
+        Assert.False(Shown("locked") || Shown("Buy") || Shown("Left") || Shown("Right"));
 
         Run("NoButtonClickedBuyDialog");
         Assert.False(Shown("BuyDialog"));
-        Assert.True(Shown("locked"));
+        Assert.True(Shown("locked") && Shown("Left"));
         Assert.Equal(0, PlayerPrefs.GetInt("Bus2Status"));
         Assert.Equal(1500, PlayerPrefs.GetInt("UserCash"));
 
@@ -67,7 +67,7 @@ public class BusSelectionTests : SceneTest
 
         Run("RightButtonClicked", "BuyButtonClicked");
         Assert.True(Shown("NotEnoughCashDialog"));
-        Assert.False(Shown("BuyDialog"));
+        Assert.False(Shown("BuyDialog") || Shown("Left") || Shown("Right"));
         Run("OkButtonNotEnoughCash");
         Assert.False(Shown("NotEnoughCashDialog"));
         Assert.Equal(0, PlayerPrefs.GetInt("Bus3Status"));
