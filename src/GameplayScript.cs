@@ -29,7 +29,7 @@ public class GameplayScript : MonoBehaviour {
             Time.timeScale = 1;
         enemiesKilled=0;
 		selectedCharacter = PlayerPrefs.GetInt("SelectedBus",1);
-		GameObject env =Instantiate(Resources.Load("Environment")) as GameObject;
+		Instantiate(Resources.Load("Environment"));
 		// SelectedBus is 1-based and defaults to 1, so it selects child selectedCharacter - 1.
 		GameObject.FindWithTag("HeroParent").transform.GetChild(selectedCharacter-1).gameObject.SetActive(true);
 	}
@@ -47,7 +47,7 @@ public class GameplayScript : MonoBehaviour {
         print(playerAnimator);
         currentTime = LevelTime;
         killtextCount = GameObject.Find("killtext").GetComponent<Text>();
-        killtextCount.text = (enemiesKilled + " / " + enemiesShouldKilled[currentLevel - 1]).ToString();
+        killtextCount.text = enemiesKilled + " / " + enemiesShouldKilled[currentLevel - 1];
     }
     public Text killtextCount;
     public GameObject Mapsystem;
@@ -89,8 +89,8 @@ public class GameplayScript : MonoBehaviour {
     public void ShowGameOver()
     {
         
-        Mapsystem.gameObject.SetActive(false);
-        (GameObject.Find("FailedIMG").GetComponent<Image>() as Image).enabled = true;
+        Mapsystem.SetActive(false);
+        GameObject.Find("FailedIMG").GetComponent<Image>().enabled = true;
         HideGameButtons();
         GameObject.Find("LevelFailSound").GetComponent<AudioSource>().Play();
         isGameComplete = true;
@@ -111,7 +111,7 @@ public class GameplayScript : MonoBehaviour {
     void ShowAdGameOver()
     {
         FindObjectOfType<GoogleMobileAdsDemoScript>().ShowInterstitial();
-        (GameObject.Find("FailedIMG").GetComponent<Image>() as Image).enabled = false;
+        GameObject.Find("FailedIMG").GetComponent<Image>().enabled = false;
         Invoke("GameOVER_Dialouge", 0.4f);
     }
 
@@ -125,8 +125,8 @@ public class GameplayScript : MonoBehaviour {
     public void ShowGameComplete()
     {
        
-        Mapsystem.gameObject.SetActive(false);
-        (GameObject.Find("ComplteIMG").GetComponent<Image>() as Image).enabled = true;
+        Mapsystem.SetActive(false);
+        GameObject.Find("ComplteIMG").GetComponent<Image>().enabled = true;
         HideGameButtons();
         GameObject.Find("LevelCompleteSound").GetComponent<AudioSource>().Play();
         GameObject.Find("Gameplay").GetComponent<AudioSource>().Stop();
@@ -155,7 +155,7 @@ public class GameplayScript : MonoBehaviour {
     void ShowADGameComplete()
     {
         FindObjectOfType<GoogleMobileAdsDemoScript>().ShowInterstitial();
-        (GameObject.Find("ComplteIMG").GetComponent<Image>() as Image).enabled = false;
+        GameObject.Find("ComplteIMG").GetComponent<Image>().enabled = false;
         Invoke("GameComplete_Dialouge", 0.4f);
     }
 
@@ -206,7 +206,7 @@ public class GameplayScript : MonoBehaviour {
     public void EnemiesCountCheck()
     {
         enemiesKilled++;
-        killtextCount.text = (enemiesKilled + " / " + enemiesShouldKilled[currentLevel - 1]).ToString();
+        killtextCount.text = enemiesKilled + " / " + enemiesShouldKilled[currentLevel - 1];
         // Reaching the quota while the player is dead does not win; in that case the registered
         // next enemy is activated instead.
         if (enemiesKilled >= enemiesShouldKilled[currentLevel - 1] && !PlayerScript.isPlayerDead)
@@ -219,7 +219,7 @@ public class GameplayScript : MonoBehaviour {
         {
             // g is the enemy last passed to ActiveNext, which must be called before a kill that is
             // not the last.
-            g.gameObject.SetActive(true);
+            g.SetActive(true);
         }
 
         

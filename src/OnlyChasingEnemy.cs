@@ -17,9 +17,9 @@ public class OnlyChasingEnemy : MonoBehaviour {
 
             // Find matches only an active object with this exact clone name; if there is none,
             // this throws and the handover below never runs.
-            GameObject.Find("ItemPrefab(Clone)").gameObject.SetActive(false);
+            GameObject.Find("ItemPrefab(Clone)").SetActive(false);
 
-            FightingEnemy.gameObject.SetActive(true);
+            FightingEnemy.SetActive(true);
 
             GetComponent<splineMove>().enabled = false;
 

@@ -48,7 +48,6 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (!transform.parent || transform.parent.gameObject.activeInHierarchy); } }
 
