@@ -1,33 +1,33 @@
 using UnityEngine;
 
 /// <summary>
-/// The first Player or Enemy to enter this trigger decides the result. complt latches, so only one
-/// outcome fires.
+/// The first Player or Enemy to enter this trigger decides the result. isComplete latches, so only
+/// one outcome fires.
 /// </summary>
 public class GameOverScript : MonoBehaviour {
 
-    private bool complt;
+    private bool isComplete;
 
 	void Start () 
     {
-        complt = false;
+        isComplete = false;
 	}
 
     void OnTriggerEnter(Collider col)
     {
-        if (!complt)
+        if (!isComplete)
         {
             if (col.tag.Equals("Player"))
             {
                print("Player");
-                complt = true;
+                isComplete = true;
                 FindObjectOfType<GameplayScript>().ShowGameComplete();
             }
 
             if (col.tag.Equals("Enemy"))
             {
                 print("Enemy");
-                complt = true;
+                isComplete = true;
               FindObjectOfType<GameplayScript>().ShowGameOver();
             } 
         }

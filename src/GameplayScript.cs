@@ -217,18 +217,18 @@ public class GameplayScript : MonoBehaviour {
 
         else
         {
-            // g is the enemy last passed to ActiveNext, which must be called before a kill that is
-            // not the last.
-            g.SetActive(true);
+            // nextEnemy is the enemy last passed to ActiveNext, which must be called before a kill
+            // that is not the last.
+            nextEnemy.SetActive(true);
         }
 
         
         
     }
-    GameObject g;
+    GameObject nextEnemy;
     public void ActiveNext(GameObject nextenemy)
     {
-        g = nextenemy;
+        nextEnemy = nextenemy;
     }
 
 }

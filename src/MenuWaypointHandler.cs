@@ -33,9 +33,9 @@ public class MenuWaypointHandler : MonoBehaviour
 
         // Stops every AnimationRandom script and its Animator in the scene, freezing the
         // background animations.
-        AnimationRandom[] player = GameObject.FindObjectsOfType<AnimationRandom>();
+        AnimationRandom[] randomAnimations = GameObject.FindObjectsOfType<AnimationRandom>();
 
-        foreach (var item in player)
+        foreach (var item in randomAnimations)
         {
             item.enabled = false;
 

@@ -7,12 +7,12 @@ namespace TMPro.Examples
     public class TeleType : MonoBehaviour
     {
 		public string[] PlayerLabels;
-		private string general;
-		Text m_textMeshPro;
+		private string currentLabel;
+		Text m_text;
 
         private void Awake()
         {
-            m_textMeshPro = GetComponent<Text>();
+            m_text = GetComponent<Text>();
         }
 		public void DialogText()
 		{
@@ -22,22 +22,22 @@ namespace TMPro.Examples
 		void Start(){
 		}
 		string RandomLabels(){
-			general = PlayerLabels[Random.Range(0,PlayerLabels.Length)];
-			return general;
+			currentLabel = PlayerLabels[Random.Range(0,PlayerLabels.Length)];
+			return currentLabel;
 		}
         IEnumerator DialogTextCoroutine()
         {
             // Random.Range with ints excludes the maximum, so the index stays valid; an empty
             // PlayerLabels throws.
-            general = PlayerLabels[Random.Range(0, PlayerLabels.Length)];
-            foreach(char c in general.ToCharArray())
+            currentLabel = PlayerLabels[Random.Range(0, PlayerLabels.Length)];
+            foreach(char c in currentLabel.ToCharArray())
             {
                 // Appends to any text already shown; a 20-letter line takes 1.4 s to type.
-                m_textMeshPro.text += c;
+                m_text.text += c;
                 yield return new WaitForSeconds(0.07f);
             }
             yield return new WaitForSeconds(0.8f);
-            m_textMeshPro.text = null;
+            m_text.text = null;
             transform.parent.gameObject.SetActive(false);
         }
     }

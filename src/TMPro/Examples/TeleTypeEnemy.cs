@@ -7,18 +7,18 @@ namespace TMPro.Examples
     public class TeleTypeEnemy : MonoBehaviour
     {
         public string[] EnemyLabels;
-        private string general;
-        Text m_textMeshPro;
+        private string currentLabel;
+        Text m_text;
         private void Awake()
         {
-            m_textMeshPro = GetComponent<Text>();
+            m_text = GetComponent<Text>();
         }
-        public void DialogText(string[] l)
+        public void DialogText(string[] labels)
         {
             // Copies the labels so later changes to the caller's array do not alter this line; a
             // null array throws.
-            EnemyLabels = new string[l.Length];
-            System.Array.Copy(l, EnemyLabels, l.Length);
+            EnemyLabels = new string[labels.Length];
+            System.Array.Copy(labels, EnemyLabels, labels.Length);
             // Calls the parameterless coroutine overload, not this method.
             StartCoroutine(DialogText());
         }
@@ -27,19 +27,19 @@ namespace TMPro.Examples
         }
         string RandomLabels()
         {
-            general = EnemyLabels[Random.Range(0, EnemyLabels.Length)];
-            return general;
+            currentLabel = EnemyLabels[Random.Range(0, EnemyLabels.Length)];
+            return currentLabel;
         }
         IEnumerator DialogText()
         {
-            general = EnemyLabels[Random.Range(0, EnemyLabels.Length)];
-            foreach (char c in general.ToCharArray())
+            currentLabel = EnemyLabels[Random.Range(0, EnemyLabels.Length)];
+            foreach (char c in currentLabel.ToCharArray())
             {
-                m_textMeshPro.text += c;
+                m_text.text += c;
                 yield return new WaitForSeconds(0.07f);
             }
             yield return new WaitForSeconds(0.9f);
-            m_textMeshPro.text = null;
+            m_text.text = null;
             // Requires a CameraActivation component on the parent.
             transform.parent.GetComponent<CameraActivation>().CameraActivationMethod(false);
             transform.parent.gameObject.SetActive(false);
